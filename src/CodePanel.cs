@@ -228,7 +228,8 @@ public class CodePanel : MonoBehaviour
 
 	IEnumerator AccessGranted()
 	{
-		accessGranted();
+		if (accessGranted != null)
+			accessGranted();
 		yield return new WaitForSeconds(1.0f);
 		gameObject.SetActive(false);
 	}
