@@ -55,7 +55,7 @@ public class JobTests
 		var panel = scene.panel;
 		scene.Play("0 0 0 0 enter");
 		Time.Advance(0.5f);
-		scene.Play("1");
+		scene.Play("1 back");
 		Assert.Equal("Access Denied", panel.screenText.text);
 		Assert.Equal("TRIES LEFT : 2", panel.chanceText.text);
 		Time.Advance(1f);
