@@ -1,4 +1,4 @@
-// The start plays the engine's part: it builds the scene and turns typed words into button presses and ladder contacts.
+// The start: builds the scene and plays typed words.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -84,7 +84,7 @@ public class Scene
 		}
 	}
 
-	// Plays the line, then runs the clock on 1.5 s, the longest chain of waits, showing the screen half way.
+	// Runs the clock 1.5 s, the longest chain of waits, showing the screen at 0.5 s.
 	void Step(string line)
 	{
 		Play(line);

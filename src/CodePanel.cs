@@ -49,6 +49,7 @@ public class CodePanel : MonoBehaviour
 	{
 		if (AdsManager.Instance)
 		{
+			AdsManager.Instance.OnRewardedVideoCallBack -= Instance_OnRewardedVideoCallBack;
 			AdsManager.Instance.OnRewardedVideoCallBack += Instance_OnRewardedVideoCallBack;
 			AdsManager.Instance.ShowUnityAds_RewardedVideo(RewardType.Unlock, 0);
 		}	
@@ -159,6 +160,7 @@ public class CodePanel : MonoBehaviour
 	{
 		if (!Access)
 		{
+			Access = true;
 			StartCoroutine(AccessCheck());
 			PlaySounds(2);
 		}

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: only what the scripts and the start call; a clock that the start moves on runs coroutines.
+// Stand-in for the Unity engine: only what the scripts and the start call.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,13 +17,12 @@ namespace UnityEngine
 	public class GameObject : Object
 	{
 		public string tag;
-		public Transform transform;
 		List<Component> components = new();
 		public bool activeSelf { get; private set; } = true;
 
 		public GameObject()
 		{
-			transform = AddComponent<Transform>();
+			AddComponent<Transform>();
 		}
 
 		public T AddComponent<T>() where T : Component, new()
@@ -64,7 +63,7 @@ namespace UnityEngine
 	public class Component : Object
 	{
 		public GameObject gameObject { get; internal set; }
-		public Transform transform { get { return gameObject.transform; } }
+		public Transform transform { get { return GetComponent<Transform>(); } }
 
 		public T GetComponent<T>()
 		{
@@ -125,7 +124,7 @@ namespace UnityEngine
 		internal static List<(MonoBehaviour owner, IEnumerator routine, float at)> waiting = new();
 		public static float time { get; private set; }
 
-		// Moves the clock on, resuming in turn each coroutine whose wait ends on the way.
+		// Moves the clock on, resuming each coroutine whose wait ends.
 		public static void Advance(float seconds)
 		{
 			float end = time + seconds;
@@ -158,7 +157,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random random = new System.Random();
+		static System.Random random = new();
 
 		public static int Range(int min, int max)
 		{
@@ -168,7 +167,7 @@ namespace UnityEngine
 
 	public static class PlayerPrefs
 	{
-		static Dictionary<string, int> ints = new Dictionary<string, int>();
+		static Dictionary<string, int> ints = new();
 
 		public static int GetInt(string key)
 		{

@@ -53,7 +53,7 @@ public class JobTests
 	{
 		var scene = Scene.Build(0);
 		var panel = scene.panel;
-		scene.Play("0 0 0 0 enter");
+		scene.Play("0 0 0 0 enter enter");
 		Time.Advance(0.5f);
 		scene.Play("1 back");
 		Assert.Equal("Access Denied", panel.screenText.text);
@@ -76,11 +76,16 @@ public class JobTests
 	public void VideoUnlocksOnlyWhenWatched()
 	{
 		var scene = Scene.Build(0);
+		var grants = 0;
+		CodePanel.AccessHasGranted count = () => grants++;
+		CodePanel.accessGranted += count;
 		AdsManager.Instance.videoLoaded = false;
 		Run(scene, "video");
 		Assert.True(scene.panel.gameObject.activeSelf);
 		AdsManager.Instance.videoLoaded = true;
 		Run(scene, "video");
+		CodePanel.accessGranted -= count;
+		Assert.Equal(1, grants);
 		Assert.False(scene.panel.gameObject.activeSelf);
 	}
 
