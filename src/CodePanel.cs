@@ -99,8 +99,7 @@ public class CodePanel : MonoBehaviour
 	{
 		// The upper bound is exclusive, so this gives 1000 to 9999, always four digits, which
 		// matches the four-key input cap.
-		var s = Random.Range(1000, 10000);
-		mainCode = s.ToString();
+		mainCode = Random.Range(1000, 10000).ToString();
 
 		// The integer overload excludes its upper bound, so n is 0 or 1 and the real code only
 		// ever lands in the first or second slot.
@@ -109,7 +108,7 @@ public class CodePanel : MonoBehaviour
 		for (int i = 0; i <= passCodesText.Length - 1; i++)
 		{
 			if (n == i)
-				passCodesText[i].text = mainCode.ToString();
+				passCodesText[i].text = mainCode;
 			else
 				passCodesText[i].text = Random.Range(1111, 9999).ToString();
 		}
@@ -131,12 +130,12 @@ public class CodePanel : MonoBehaviour
     public void BtnPress(string S)
 	{
 		print("InBtnPRess1");
-		if (screenText.text.ToString().Length < 4 && Access == false)
+		if (screenText.text.Length < 4 && Access == false)
 		{
 			print("InBtnPRess");
             screenText.text += S;
 			PlaySounds(0);
-			if (screenText.text.ToString().Length == 4)
+			if (screenText.text.Length == 4)
 			{
                 enterText.color = new Color(0.0f, 1.0f, 0.0f);
 				PlaySounds(1);
@@ -146,7 +145,7 @@ public class CodePanel : MonoBehaviour
 
 	public void BackPressed()
 	{
-		string text = screenText.text.ToString();
+		string text = screenText.text;
 		if ((text.Length > 0) && !Access)
 		{
 			text = text.Substring(0, text.Length - 1);
@@ -169,7 +168,7 @@ public class CodePanel : MonoBehaviour
 	IEnumerator AccessCheck()
 	{
 		yield return new WaitForSeconds(0.5f);
-		if (screenText.text == mainCode.ToString())
+		if (screenText.text == mainCode)
 		{
 			Access = true;
 		}
