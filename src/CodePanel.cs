@@ -20,7 +20,7 @@ public class CodePanel : MonoBehaviour
 	public bool falseCode;
 	private int PassCode;
 	private bool Access = false;
-	private int N;
+	private int TriesLeft;
 	private AudioSource Audio;
 	public AudioClip[] PanelSounds;
 
@@ -117,8 +117,8 @@ public class CodePanel : MonoBehaviour
 	public void OpenPanel()
 	{
 		print("InOpenPAnel");
-		N = 3;
-		chanceText.text = "TRIES LEFT : " + N.ToString();
+		TriesLeft = 3;
+		chanceText.text = "TRIES LEFT : " + TriesLeft.ToString();
 		screenText.text = string.Empty;
 		screenText.color = new Color(1.0f, 0.0f, 0.0f);
 		enterText.color = new Color(1.0f, 0.0f, 0.0f);
@@ -186,9 +186,9 @@ public class CodePanel : MonoBehaviour
 		}
 		else
 		{
-			N--;
-			chanceText.text = "TRIES LEFT : " + N.ToString();
-			if (N > 0)
+			TriesLeft--;
+			chanceText.text = "TRIES LEFT : " + TriesLeft.ToString();
+			if (TriesLeft > 0)
 			{
 				screenText.text = "Access Denied";
 				StartCoroutine(Retry());
