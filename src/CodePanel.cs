@@ -127,13 +127,13 @@ public class CodePanel : MonoBehaviour
 		Access = false;
 	}
 
-    public void BtnPress(string S)
+    public void BtnPress(string digit)
 	{
 		print("InBtnPRess1");
 		if (screenText.text.Length < 4 && Access == false)
 		{
 			print("InBtnPRess");
-            screenText.text += S;
+            screenText.text += digit;
 			PlaySounds(0);
 			if (screenText.text.Length == 4)
 			{
